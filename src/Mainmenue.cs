@@ -53,7 +53,7 @@ public class Mainmenue : MonoBehaviour
 		// Reset so a stale mode choice from an earlier match never carries into the next load of
 		// scene 2.
 		PlayerPrefs.SetInt ("twoplayer", 0);
-		hud.SetActive (true);
+		hud.SetActive (!Mode.activeSelf);
 		quitpanel.SetActive (false);
 
 		loading.SetActive (false);

@@ -41,12 +41,12 @@ public class JobTests
 		levelcomp.abc = true;
 		var menu = Open (1, "twoplayer=2");
 		Assert.Equal ((5000, 20, 0), (Pref ("tcoins"), Pref ("tgemes"), Pref ("twoplayer")));
-		Assert.True (menu.hud.activeSelf && menu.Mode.activeSelf);
+		Assert.True (!menu.hud.activeSelf && menu.Mode.activeSelf);
 		Assert.False (menu.quitpanel.activeSelf || menu.loading.activeSelf || levelcomp.abc);
 		Assert.Contains ("AdsManager ShowBannerAtBottom", log.ToString ());
 		menu = Open (1, "tcoins=7\ntgemes=3");
 		Assert.Equal ((7, 3), (Pref ("tcoins"), Pref ("tgemes")));
-		Assert.False (menu.Mode.activeSelf);
+		Assert.True (menu.hud.activeSelf && !menu.Mode.activeSelf);
 	}
 
 	[Fact]
