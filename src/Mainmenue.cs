@@ -36,9 +36,9 @@ public class Mainmenue : MonoBehaviour
 		AdsManager.Instance.ShowBannerAtBottom ();
 		// Set by levelcomp.restart, so a restart lands straight on mode selection; cleared so a
 		// later visit shows the normal menu.
-		if (levelcomp.abc == true) {
+		if (levelcomp.restarted == true) {
 			Mode.SetActive (true);
-			levelcomp.abc = false;
+			levelcomp.restarted = false;
 		}
 		// First-run defaults only; existing balances are never overwritten here.
 		if (PlayerPrefs.HasKey ("tcoins") == false) {

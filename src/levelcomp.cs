@@ -7,13 +7,13 @@ using UnityEngine;
 /// </summary>
 public class levelcomp : MonoBehaviour
 {
-	public static bool abc;
+	public static bool restarted;
 
 	void Start ()
 	{
 		PlayerPrefs.SetInt ("tcoins", PlayerPrefs.GetInt ("tcoins") + 1000);
 
-		abc = false;
+		restarted = false;
 
 		AdsManager.Instance.ShowAppLovin ();
 		AdsManager.Instance.ShowAppLovin ();
@@ -31,7 +31,7 @@ public class levelcomp : MonoBehaviour
 	public void restart ()
 	{
 		// Read and cleared by Mainmenue.Start so scene 1 opens on mode selection.
-		abc = true;
+		restarted = true;
 
 		Application.LoadLevel (1);
 	}

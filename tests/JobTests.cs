@@ -38,11 +38,11 @@ public class JobTests
 	[Fact]
 	public void MenuOpensWithFirstRunBalancesOrKeepsStoredOnes ()
 	{
-		levelcomp.abc = true;
+		levelcomp.restarted = true;
 		var menu = Open (1, "twoplayer=2");
 		Assert.Equal ((5000, 20, 0), (Pref ("tcoins"), Pref ("tgemes"), Pref ("twoplayer")));
 		Assert.True (!menu.hud.activeSelf && menu.Mode.activeSelf);
-		Assert.False (menu.quitpanel.activeSelf || menu.loading.activeSelf || levelcomp.abc);
+		Assert.False (menu.quitpanel.activeSelf || menu.loading.activeSelf || levelcomp.restarted);
 		Assert.Contains ("AdsManager ShowBannerAtBottom", log.ToString ());
 		menu = Open (1, "tcoins=7\ntgemes=3");
 		Assert.Equal ((7, 3), (Pref ("tcoins"), Pref ("tgemes")));
