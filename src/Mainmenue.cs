@@ -24,13 +24,13 @@ public class Mainmenue : MonoBehaviour
 	public Text tcoins;
 	public Text Gemes; 
 	public GameObject coinspanel1;
-	float timee;
+	float coinTimer;
 	void Start ()
 	{
 
 		// Seconds until the next free coin grant; 900 means 100 coins roughly every fifteen
 		// minutes while this scene runs.
-		timee = 900f;
+		coinTimer = 900f;
 
 		isquit = true;
 		AdsManager.Instance.ShowBannerAtBottom ();
@@ -62,14 +62,14 @@ public class Mainmenue : MonoBehaviour
 	void Update ()
 	{
 
-		timee -= Time.deltaTime;
+		coinTimer -= Time.deltaTime;
 		// The timer restarts at 900 rather than carrying the overshoot, so grants drift slightly
 		// later than every 900 seconds.
-		if (timee <= 1f) {
+		if (coinTimer <= 1f) {
 			PlayerPrefs.SetInt ("tcoins", PlayerPrefs.GetInt ("tcoins") + 100);
-			timee = 900f;
+			coinTimer = 900f;
 		}
-		print (timee + " " + PlayerPrefs.GetInt ("tcoins"));
+		print (coinTimer + " " + PlayerPrefs.GetInt ("tcoins"));
 
 		if (PlayerPrefs.GetInt ("showpanel") == 1) {
 			PlayerPrefs.SetInt ("showpanel", 0);
