@@ -5,8 +5,8 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// One test for each job in ../shared/jobs.md, driven through the example host.
-public class JobTests
+// The scripts run through the example host, as the player runs them.
+public class ScriptTests
 {
 	readonly StringWriter log = new StringWriter ();
 
